@@ -1,0 +1,57 @@
+using System;
+using UnityEngine;
+using UnityScript;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+/// <summary>
+/// Replaces pure black pixels with clearColor and draws the texture as a centred square sized from
+/// the shorter screen side.
+/// </summary>
+[Serializable]
+public class imageEdit : MonoBehaviour
+{
+    public Texture2D texture;
+    public float rate;
+    public Color clearColor;
+    public Color bgColor;
+    public imageEdit()
+    {
+    }
+    public virtual void Start()
+    {
+        Color[] colors = texture.GetPixels();
+        for (int i = 0; i < colors.Length; i++)
+        {
+            if (colors[i] == Color.black)
+            {
+                colors[i] = clearColor;
+            }
+            // Every pixel's alpha is zeroed, including the clearColor replacements.
+            colors[i].a = 0;
+        }
+        // Edits the texture asset in place; Apply uploads the pixels without rebuilding mipmaps.
+        texture.SetPixels(colors, 0);
+        texture.Apply(false);
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void OnGUI()
+    {
+        int num = Screen.width;
+        if (Screen.height < num)
+        {
+            num = Screen.height;
+        }
+        // Example: rate 0.5 on a 1920x1080 screen gives a 540 pixel square.
+        float num2 = rate * num;
+        GUI.backgroundColor = bgColor;
+        GUI.Label(new Rect((Screen.width / 2) - (num2 / 2f), (Screen.height / 2) - (num2 / 2f), num2, num2), texture);
+    }
+
+    public virtual void Main()
+    {
+    }
+}
