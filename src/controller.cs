@@ -221,8 +221,8 @@ public class controller : MonoBehaviour {
 			
 			// Both checks run before the area test. drawLines later reads the per-line symetrical
 			// and inverseSymetrical arrays that these calls fill.
-			bool sym = transform.GetComponent<ad>().isSymetrical(true, startBlock, endBlock, boardSize);
-			bool invSym = transform.GetComponent<ad>().isSymetrical(false, startBlock, endBlock, boardSize);
+			bool sym = transform.GetComponent<CheckSym>().isSymetrical(true, startBlock, endBlock, boardSize);
+			bool invSym = transform.GetComponent<CheckSym>().isSymetrical(false, startBlock, endBlock, boardSize);
 				
 			// Selections smaller than 6 tiles are ignored even when they are symmetric.
 			if (getAreaOfFigure() >= 6){
@@ -264,11 +264,11 @@ public class controller : MonoBehaviour {
 		int colorCounter = 0;
 		
 		for (int i = 0; i < lineholder.transform.childCount; i++){
-			if (transform.GetComponent<ad>().symetrical[i] || transform.GetComponent<ad>().inverseSymetrical[i]){
+			if (transform.GetComponent<CheckSym>().symetrical[i] || transform.GetComponent<CheckSym>().inverseSymetrical[i]){
 				
 				colorCounter = 0;
 				
-				if (transform.GetComponent<ad>().symetrical[i])
+				if (transform.GetComponent<CheckSym>().symetrical[i])
 					colorCounter = 1;
 				
 				lineholder.transform.GetChild(i).GetComponent<dotLine>().activate(getPointByNumber(findArray[i*2]), getPointByNumber(findArray[i*2+1]), lineMats[colorCounter]);

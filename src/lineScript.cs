@@ -55,7 +55,7 @@ public class lineScript : MonoBehaviour
             gameObject.GetComponent<LineRenderer>().SetPosition(1, pos);
             gameObject = GameObject.Find(transform.name + lastLine);
             // The segment being closed fades from its start colour to the current lerped colour.
-            gameObject.GetComponent<LineRenderer>().SetColors(lastColor, colors.GetComponent<colorLerper2>().getColor());
+            gameObject.GetComponent<LineRenderer>().SetColors(lastColor, colors.GetComponent<colorLerpp>().getColor());
             gameObject = GameObject.Find(transform.name + lastLine);
             gameObject.GetComponent<theLine>().setUp(1);
         }
@@ -72,7 +72,7 @@ public class lineScript : MonoBehaviour
         }
         else
         {
-            lastColor = colors.GetComponent<colorLerper2>().getColor();
+            lastColor = colors.GetComponent<colorLerpp>().getColor();
         }
         tempGO.GetComponent<LineRenderer>().SetColors(lastColor, lastColor);
         tempGO.GetComponent<theLine>().setUp(0);
@@ -87,7 +87,7 @@ public class lineScript : MonoBehaviour
         }
         else
         {
-            lastColor = colors.GetComponent<colorLerper2>().getColor();
+            lastColor = colors.GetComponent<colorLerpp>().getColor();
         }
         tempGO.GetComponent<LineRenderer>().endColor = lastColor;
     }
