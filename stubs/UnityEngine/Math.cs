@@ -93,7 +93,7 @@ namespace UnityEngine
             {
                 float m00 = 1 - 2 * (y * y + z * z), m02 = 2 * (x * z + w * y), m10 = 2 * (x * y + w * z);
                 float m11 = 1 - 2 * (x * x + z * z), m12 = 2 * (y * z - w * x), m20 = 2 * (x * z - w * y), m22 = 1 - 2 * (x * x + y * y);
-                double ex = Math.Asin(Math.Clamp(-m12, -1f, 1f)), ey, ez;
+                double ex = Math.Atan2(-m12, Math.Sqrt((m10 * m10 + m11 * m11 + m02 * m02 + m22 * m22) / 2)), ey, ez;
                 if (Math.Abs(m12) < 0.9999f) { ey = Math.Atan2(m02, m22); ez = Math.Atan2(m10, m11); }
                 else { ey = Math.Atan2(-m20, m00); ez = 0; }
                 return new Vector3(Deg(ex), Deg(ey), Deg(ez));
