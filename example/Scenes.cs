@@ -10,6 +10,7 @@ public static partial class Scenes
         switch (name)
         {
             case "Menu3": case "menu3": case "Menu": Menu(); break;
+            case "intro": Intro(); break;
             case "Credits": break;
             default: Console.WriteLine("no scene " + name); break;
         }

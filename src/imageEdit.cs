@@ -22,12 +22,12 @@ public class imageEdit : MonoBehaviour
         Color[] colors = texture.GetPixels();
         for (int i = 0; i < colors.Length; i++)
         {
+            // Only the clearColor replacements lose their alpha.
             if (colors[i] == Color.black)
             {
                 colors[i] = clearColor;
+                colors[i].a = 0;
             }
-            // Every pixel's alpha is zeroed, including the clearColor replacements.
-            colors[i].a = 0;
         }
         // Edits the texture asset in place; Apply uploads the pixels without rebuilding mipmaps.
         texture.SetPixels(colors, 0);
