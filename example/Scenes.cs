@@ -11,6 +11,9 @@ public static partial class Scenes
         {
             case "Menu3": case "menu3": case "Menu": Menu(); break;
             case "Credits": break;
+            case "draw": Draw(); break;
+            case "tutorial": Tutorial(); break;
+            case "draw1": Draw1(); break;
             default: Console.WriteLine("no scene " + name); break;
         }
     }

@@ -119,6 +119,163 @@ public class draw : MonoBehaviour
         this.StartCoroutine(this.updateGui2(false));
     }
 
+    public virtual void Update()
+    {
+        // A new Screen.width / 4 means the screen turned, so the panel is placed again a moment
+        // later.
+        if (((Screen.width / 4) != this.lastButtonWidth))
+            this.StartCoroutine(this.tryGUIAgain());
+        this.lastButtonWidth = Screen.width / 4;
+        if (Input.GetMouseButtonDown(0))
+        {
+            // Presses in the top button bar are left to OnGUI; mouse y is flipped to GUI
+            // coordinates, where y grows downward. While the panel is open a press taps it.
+            if (((-Input.mousePosition.y + Screen.height) < this.buttonHeight))
+                this.doDraw = false;
+            else if (this.gui2Big)
+            {
+                this.doDraw = false;
+                this.tapPanel();
+            }
+            else
+            {
+                this.doDraw = true;
+                // Remembers the piece count before this stroke starts.
+                this.linesMoniter.x = this.lineA.GetComponent<lineScript>().getNumber();
+                this.firstDraw = true;
+            }
+        }
+
+        if ((Input.GetMouseButton(0) && this.doDraw))
+        {
+            this.tempVec = this.theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.cameraDistance));
+            if ((this.tempVec != this.lastPos))
+            {
+                // A straight stroke is one piece: its first point starts it as in free form, and
+                // later points only move its end.
+                if ((!this.drawStraight || this.firstDraw))
+                {
+                    this.lineA.GetComponent<lineScript>().setNext(this.tempVec, (((int) (this.linesMoniter.y))));
+                    this.lineB.GetComponent<lineScript>().setNext(this.switchIt(this.tempVec), (((int) (this.linesMoniter.y))));
+                }
+                else
+                {
+                    this.lineA.GetComponent<lineScript>().setLastLinePos2(this.tempVec);
+                    this.lineB.GetComponent<lineScript>().setLastLinePos2(this.switchIt(this.tempVec));
+                }
+
+                if (this.firstDraw)
+                {
+                    this.placeSnappers();
+                    this.snapps[0].GetComponent<snap>().setUp(this.lineA.GetComponent<lineScript>().getLastLine(), 0, this.gameObject);
+                    this.snapps[1].GetComponent<snap>().setUp(this.lineB.GetComponent<lineScript>().getLastLine(), 0, this.gameObject);
+                    this.firstDraw = false;
+                }
+
+                this.lastPos = this.tempVec;
+            }
+        }
+
+        if ((Input.GetMouseButtonUp(0) && this.doDraw))
+        {
+            this.lineA.GetComponent<lineScript>().reset();
+            this.lineB.GetComponent<lineScript>().reset();
+            // The count after release marks the end of this stroke, the top of undo's stack.
+            this.linesMoniter.y = this.lineA.GetComponent<lineScript>().getNumber();
+            this.lineNumbers.Push(this.linesMoniter.y);
+            this.placeSnappers();
+            this.snapps[0].GetComponent<snap>().setUp(this.lineA.GetComponent<lineScript>().getLastLine(), 1, this.gameObject);
+            this.snapps[1].GetComponent<snap>().setUp(this.lineB.GetComponent<lineScript>().getLastLine(), 1, this.gameObject);
+        }
+    }
+
+    /// <summary>
+    /// A press on the open panel: the ray from the pointer finds the button child it hits. gui2's
+    /// buttons flip the mirror's axes and x=y, the line mode, snapping and the graph lines, with
+    /// their labels and the example line; gui3's first four each pick one mirror and turn green.
+    /// </summary>
+    public virtual void tapPanel()
+    {
+        RaycastHit hit;
+        if (!Physics.Raycast(this.theCamera.ScreenPointToRay(Input.mousePosition), out hit))
+            return;
+        GameObject pappa = gui3;
+        if (advancedMode)
+            pappa = gui2;
+        int n = (-1);
+        for (int i = 0; (i < pappa.transform.childCount); i++)
+            if ((pappa.transform.GetChild(i) == hit.transform))
+                n = i;
+        Transform example = gui2.transform.GetChild((gui2.transform.childCount - 1));
+        Vector3 scale = example.localScale;
+        if (advancedMode)
+        {
+            if ((n == 0))
+            {
+                bool on = !this.axiis[0].activeInHierarchy;
+                this.axiis[0].SetActive(on);
+                this.axiis[1].SetActive(on);
+            }
+            else if ((n == 2))
+            {
+                this.axis.y = (this.axis.y * -1);
+                (hit.transform.GetChild(0).GetComponent<TextMesh>()).text = ((this.axis.y == -1) ? "x Sym" : "x");
+                scale.y = (scale.y * -1);
+            }
+            else if ((n == 3))
+            {
+                this.axis.x = (this.axis.x * -1);
+                (hit.transform.GetChild(0).GetComponent<TextMesh>()).text = ((this.axis.x == -1) ? "y Sym" : "y");
+                scale.x = (scale.x * -1);
+            }
+            else if ((n == 4))
+            {
+                this.switchTheTwo = !this.switchTheTwo;
+                Quaternion rotation = example.rotation;
+                rotation.eulerAngles = (this.switchTheTwo ? this.exampleLineTurnVec : Vector3.zero);
+                example.rotation = rotation;
+            }
+            else if ((n == 5))
+            {
+                this.drawStraight = !this.drawStraight;
+                (hit.transform.GetChild(0).GetComponent<TextMesh>()).text = (this.drawStraight ? "Straight\nLines" : "Free Form\nLines");
+            }
+            else if ((n == 6))
+            {
+                this.snapping = !this.snapping;
+                (hit.transform.GetChild(0).GetComponent<TextMesh>()).text = (this.snapping ? "Snapping: ON" : "Snapping: OFF");
+            }
+            example.localScale = scale;
+        }
+        else
+        {
+            if (((n >= 0) && (n <= 3)))
+            {
+                // 0 mirrors left-right, 1 up-down, 2 both, 3 across the diagonal.
+                this.resetAllColors(gui3, true);
+                (hit.transform.GetChild(0).GetComponent<Renderer>()).material.color = Color.green;
+                this.axis.x = (((n == 1) || (n == 3)) ? 1 : -1);
+                this.axis.y = (((n == 0) || (n == 3)) ? 1 : -1);
+                this.switchTheTwo = (n == 3);
+            }
+            else if ((((n == 4) && this.drawStraight) || ((n == 5) && !this.drawStraight)))
+            {
+                this.drawStraight = !this.drawStraight;
+                this.resetAllColors(gui3, false);
+            }
+            else if ((n == 6))
+            {
+                bool on = !this.axiis[0].activeInHierarchy;
+                this.axiis[0].SetActive(on);
+                this.axiis[1].SetActive(on);
+                (hit.transform.GetChild(1).GetComponent<TextMesh>()).text = (on ? "Graph lines: on" : "Graph lines: off");
+                (hit.transform.GetChild(0).GetComponent<Renderer>()).material.color = (on ? Color.green : Color.white);
+            }
+        }
+
+        this.updateDiagGraphLines();
+    }
+
     /// <summary>
     /// upper resets the first four button backgrounds to white. Otherwise the colors of buttons 4
     /// and 5 are swapped, which treats them as a two-way toggle.
@@ -264,10 +421,9 @@ public class draw : MonoBehaviour
 
     /// <summary>
     /// Pops the whole stack into temp, so temp[0] is the old top, and then pushes back from the
-    /// bottom up. An entry is kept only when it differs from the entry that was above it. temp[0],
-    /// the top, is never pushed back, because its j-1 check fails. Example: stack [3, 3, 7] gives
-    /// temp {7, 3, 3}. Index 2 is dropped as equal to index 1, index 1 is kept, index 0 is skipped,
-    /// and the result is [3].
+    /// bottom up. An entry is kept only when it differs from the entry that was above it; temp[0],
+    /// the top, is always kept. Example: stack [3, 3, 7] gives temp {7, 3, 3}. Index 2 is dropped
+    /// as equal to index 1, indexes 1 and 0 are kept, and the result is [3, 7].
     /// </summary>
     public virtual void deleteDuplicateLineNumbers()
     {
@@ -276,7 +432,7 @@ public class draw : MonoBehaviour
             temp[i] = RuntimeServices.UnboxInt32(this.lineNumbers.Pop());
         for (int j = (temp.Length - 1); (j >= 0); j--)
         {
-            if (((j - 1) >= 0) && (temp[j] != temp[(j - 1)]))
+            if (((j - 1) < 0) || (temp[j] != temp[(j - 1)]))
             {
                 this.lineNumbers.Push(temp[j]);
             }
@@ -425,10 +581,11 @@ public class draw : MonoBehaviour
                 this.StartCoroutine(this.undo());
             }
 
-            if (this.gui2Big)
-                GUI.Button(new Rect(((Screen.width / 4) * 3), 0, (Screen.width / 4), this.buttonHeight), "Back", this.buttonStyle);
-            else
-                GUI.Button(new Rect(((Screen.width / 4) * 3), 0, (Screen.width / 4), this.buttonHeight), "Settings", this.buttonStyle);
+            if (GUI.Button(new Rect(((Screen.width / 4) * 3), 0, (Screen.width / 4), this.buttonHeight), (this.gui2Big ? "Back" : "Settings"), this.buttonStyle))
+            {
+                this.gui2Big = !this.gui2Big;
+                this.StartCoroutine(this.updateGui2(false));
+            }
             if ((this.gui2Big && !this.tutorial))
             {
                 string holder = "Advanced Settings";

@@ -116,7 +116,7 @@ public class draw1 : MonoBehaviour
                 lastPos = tempVec;
             }
         }
-        if (Input.GetMouseButtonUp(0))
+        if (Input.GetMouseButtonUp(0) && doDraw)
         {
             lineA.GetComponent<lineScript>().reset();
             lineB.GetComponent<lineScript>().reset();
@@ -271,16 +271,11 @@ public class draw1 : MonoBehaviour
                 if (GUI.Button(lastUndoRect, "Undo", buttonStyle))
                 {
                     undo();
-                    // A second undo in a row without a new stroke removes one more stroke.
-                    if (iJustUndid)
-                    {
-                        undo();
-                    }
                     iJustUndid = true;
                 }
             }
             // While the menu is closed or closing, the no-draw area is the settings/undo column.
-            sideButtonLimits.x = lastUndoRect.x;
+            sideButtonLimits.x = lastUndoRect.xMax;
             sideButtonLimits.y = lastUndoRect.yMax;
         }
         // Every menu button is drawn inside this group, so moving sideMenuPos.x slides them all
@@ -357,7 +352,7 @@ public class draw1 : MonoBehaviour
         // While open, the no-draw area is the menu column down to below the last button.
         if (sideMenuOpen)
         {
-            sideButtonLimits.x = sideMenuPos.x;
+            sideButtonLimits.x = sideMenuPos.x + vector.x + vector.z;
             sideButtonLimits.y = num3;
         }
         GUI.EndGroup();
