@@ -11,6 +11,9 @@ public static partial class Scenes
         {
             case "Menu3": case "menu3": case "Menu": Menu(); break;
             case "Credits": break;
+            case "puzzle": Puzzle(); break;
+            case "picker": Picker(); break;
+            case "puzzleTutorial": PuzzleTutorial(); break;
             default: Console.WriteLine("no scene " + name); break;
         }
     }

@@ -43,17 +43,17 @@ public class controller : MonoBehaviour {
 	void Start () {
 	
 		Color tempColor = mats[0].color;
-		// If a key was never saved, GetFloat returns 0, so that channel of the tile material is
-		// black until the picker stores a value.
-		tempColor.r = PlayerPrefs.GetFloat("Color1r");
-		tempColor.g = PlayerPrefs.GetFloat("Color1g");
-		tempColor.b = PlayerPrefs.GetFloat("Color1b");
+		// If a key was never saved, GetFloat returns its default, so that channel keeps the tile
+		// material's own value until the picker stores one.
+		tempColor.r = PlayerPrefs.GetFloat("Color1r", tempColor.r);
+		tempColor.g = PlayerPrefs.GetFloat("Color1g", tempColor.g);
+		tempColor.b = PlayerPrefs.GetFloat("Color1b", tempColor.b);
 		mats[0].color = tempColor;
 		
 		tempColor = mats[1].color;
-		tempColor.r = PlayerPrefs.GetFloat("Color2r");
-		tempColor.g = PlayerPrefs.GetFloat("Color2g");
-		tempColor.b = PlayerPrefs.GetFloat("Color2b");
+		tempColor.r = PlayerPrefs.GetFloat("Color2r", tempColor.r);
+		tempColor.g = PlayerPrefs.GetFloat("Color2g", tempColor.g);
+		tempColor.b = PlayerPrefs.GetFloat("Color2b", tempColor.b);
 		mats[1].color = tempColor;
 		
 		createBlocks();

@@ -51,8 +51,7 @@ public class picker : MonoBehaviour {
 			tokenRend = token.GetComponent<Renderer>();
 			displayColorObjRend = displayColorObj.GetComponent<Renderer>();
 			
-			// Only the x component is set here; y and z are replaced when the mouse is held, since
-			// Update moves the token under the cursor before each colour read.
+			// The palette's top-left corner, where setUpPieces starts its rows.
 			tempVec = new Vector3(-range, range, 0);
 			
 			
@@ -83,6 +82,23 @@ public class picker : MonoBehaviour {
 		
 			
 		void setUpPieces(GameObject holder){
+			
+			Vector3 point = tempVec;
+			
+			for (point.y = tempVec.y; point.y >= -range; point.y -= instScale){
+				for (point.x = tempVec.x; point.x <= range; point.x += instScale){
+				
+					if (isInside(point)){
+						tempGO = Instantiate(toInst, point, toInst.transform.rotation);
+						tempGO.transform.localScale = Vector3.one * instScale;
+						tempGO.transform.parent = holder.transform;
+						
+						// The piece takes the colour the token would show at its point in this mode.
+						setColor(point);
+						tempGO.GetComponent<Renderer>().material.color = tokenRend.material.color;
+					}
+				}
+			}
 		}
 
 		
@@ -158,7 +174,7 @@ public class picker : MonoBehaviour {
 						return isInsideTri(new Vector2(x,-x), new Vector2(y,-y), point, 0);
 					}else if ( ((point.x > -y && point.x < -x) && (point.y < -x && point.y > -y))){
 						
-						return isInsideTri(new Vector2(x,-x), new Vector2(y,-y), point, 1);
+						return isInsideTri(new Vector2(-y,-x), new Vector2(-x,-y), point, 1);
 					}
 					
 			} 
