@@ -15,6 +15,9 @@ public static partial class Scenes
             case "draw": Draw(); break;
             case "tutorial": Tutorial(); break;
             case "draw1": Draw1(); break;
+            case "puzzle": Puzzle(); break;
+            case "picker": Picker(); break;
+            case "puzzleTutorial": PuzzleTutorial(); break;
             default: Console.WriteLine("no scene " + name); break;
         }
     }
