@@ -11,6 +11,7 @@ public static partial class Scenes
         {
             case "Menu3": case "menu3": case "Menu": Menu(); break;
             case "Credits": break;
+            case "playground": Playground(); break;
             default: Console.WriteLine("no scene " + name); break;
         }
     }

@@ -55,9 +55,8 @@ public class bounce : MonoBehaviour {
 	}
 
 	public void FixedUpdate() {
-		// Sums signed components rather than speed, so only fast motion towards positive x and y
-		// is damped.
-		if ( body.velocity.x + body.velocity.y + body.velocity.z > maxVel )
+		// Damps by speed, whichever way the shape moves.
+		if ( body.velocity.magnitude > maxVel )
 			body.velocity = body.velocity / diminishRate;
 
 		// The overlord fills its width and height lazily, so max may still be zero when Start
@@ -80,6 +79,7 @@ public class bounce : MonoBehaviour {
 				moveRate.x = moveRate.x * -1;
 			else if (other.transform.position.x == 0)
 				moveRate.y = moveRate.y * -1;
+			body.velocity = moveRate;
 		}
 	}
 }

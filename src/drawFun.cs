@@ -39,7 +39,7 @@ public class drawFun : MonoBehaviour
             vector.Set((1f * (i - 6)) / numLines, theFunction((1f * (i - 6)) / numLines, thePower), 0f);
             points[i] = vector;
         }
-        lineRend.positionCount = points.Length + 3;
+        lineRend.positionCount = points.Length;
         lineRend.SetPositions(points);
     }
 

@@ -128,6 +128,14 @@ namespace UnityEngine
             min = transform.position - ext;
             max = transform.position + ext;
         }
+
+        // The box's three half-edges, turned with it.
+        internal Vector3[] Edges()
+        {
+            Vector3 half = transform.lossyScale * 0.5f;
+            Quaternion q = transform.rotation;
+            return new[] { q * new Vector3(half.x, 0, 0), q * new Vector3(0, half.y, 0), q * new Vector3(0, 0, half.z) };
+        }
     }
 
     public struct Ray
@@ -186,15 +194,25 @@ namespace UnityEngine
                 {
                     Collider a = cols[i], b = cols[j];
                     if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) continue;
-                    a.Bounds(out Vector3 amin, out Vector3 amax);
-                    b.Bounds(out Vector3 bmin, out Vector3 bmax);
-                    if (amin.x >= bmax.x || bmin.x >= amax.x || amin.y >= bmax.y || bmin.y >= amax.y || amin.z >= bmax.z || bmin.z >= amax.z) continue;
+                    if (!Overlap(a, b)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
                     Engine.Send(a.gameObject, "OnTriggerEnter", b);
                     Engine.Send(b.gameObject, "OnTriggerEnter", a);
                 }
             touching = now;
+        }
+
+        // Turned boxes overlap unless their edges, or the cross products of their edges, give an axis that parts them.
+        static bool Overlap(Collider a, Collider b)
+        {
+            Vector3[] ea = a.Edges(), eb = b.Edges(), edges = ea.Concat(eb).ToArray();
+            float Dot(Vector3 u, Vector3 v) => u.x * v.x + u.y * v.y + u.z * v.z;
+            var axes = edges.Concat(ea.SelectMany(u => eb.Select(v => new Vector3(u.y * v.z - u.z * v.y, u.z * v.x - u.x * v.z, u.x * v.y - u.y * v.x))));
+            Vector3 d = b.transform.position - a.transform.position;
+            foreach (Vector3 n in axes.Select(x => x.normalized).Where(x => x != Vector3.zero))
+                if (Math.Abs(Dot(d, n)) >= edges.Sum(e => Math.Abs(Dot(e, n)))) return false;
+            return true;
         }
     }
 
