@@ -18,6 +18,7 @@ public static partial class Scenes
             case "puzzle": Puzzle(); break;
             case "picker": Picker(); break;
             case "puzzleTutorial": PuzzleTutorial(); break;
+            case "playground": Playground(); break;
             default: Console.WriteLine("no scene " + name); break;
         }
     }
