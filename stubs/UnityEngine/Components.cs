@@ -116,15 +116,8 @@ namespace UnityEngine
     {
         internal void Bounds(out Vector3 min, out Vector3 max)
         {
-            Vector3 half = transform.lossyScale * 0.5f, ext = Vector3.zero;
-            Quaternion q = transform.rotation;
-            for (int i = 0; i < 3; i++)
-            {
-                var axis = Vector3.zero;
-                axis[i] = half[i];
-                Vector3 turned = q * axis;
-                ext += new Vector3(Math.Abs(turned.x), Math.Abs(turned.y), Math.Abs(turned.z));
-            }
+            Vector3 ext = Vector3.zero;
+            foreach (Vector3 e in Edges()) ext += new Vector3(Math.Abs(e.x), Math.Abs(e.y), Math.Abs(e.z));
             min = transform.position - ext;
             max = transform.position + ext;
         }

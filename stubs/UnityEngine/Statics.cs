@@ -59,7 +59,7 @@ namespace UnityEngine
     // Values live in a file, so they last from one run to the next.
     public static class PlayerPrefs
     {
-        public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "symmetry", "playerprefs.txt");
+        public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "symmetry", "playerprefs.txt");
         static Dictionary<string, string> values;
         static string loadedFrom;
 
