@@ -70,13 +70,15 @@ namespace UnityEngine
             foreach (MonoBehaviour b in running) if (b.go.activeInHierarchy) Call(b, "OnGUI");
             GUI.EndFrame();
             foreach (GameObject go in toDestroy.ToList())
+            {
                 foreach (GameObject o in go.Tree().ToList())
                 {
                     o.destroyed = true;
                     foreach (Component c in o.components) c.destroyed = true;
                     objects.Remove(o);
-                    if (o == go) o.transform.Attach(null);
                 }
+                go.transform.Attach(null);
+            }
             toDestroy.Clear();
             if (pendingScene != null) LoadScene(pendingScene);
             time += Time.deltaTime;
