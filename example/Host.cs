@@ -82,6 +82,7 @@ public class Host
         Transform t = go.transform;
         string s = go.name + ": active " + go.activeInHierarchy + ", position " + t.position + ", scale " + t.lossyScale + ", rotation " + t.rotation.eulerAngles;
         if (go.GetComponent<Renderer>() is Renderer r) s += ", colour " + r.material.color + (r.enabled ? "" : " (hidden)");
+        if (go.GetComponent<Camera>() is Camera c) s += ", background " + c.backgroundColor;
         if (go.GetComponent<TextMesh>() is TextMesh m) s += ", text \"" + m.text.Replace("\n", "\\n") + "\"";
         if (go.GetComponent<LineRenderer>() is LineRenderer l)
             s += ", line " + string.Join(" ", Enumerable.Range(0, l.positionCount).Select(l.GetPosition)) + ", from " + l.startColor + " to " + l.endColor;

@@ -70,7 +70,7 @@ public static partial class Scenes
         menu.fadeObj = fade;
 
         var lerp = cam.AddComponent<matColorLerp>();
-        lerp.mat = Mat(Color.white);
+        lerp.mat = Box("backdrop", Color.white, null, 0, 0, 1).GetComponent<Renderer>().material;
         lerp.saturation = 1;
         lerp.rateOfLerp = 10;
 

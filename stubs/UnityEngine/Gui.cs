@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: immediate-mode GUI. Nothing is drawn; the controls of the last
-// frame are kept for the host to print, and a button reports the click of a press and a release
-// inside it.
+// frame are kept for the host to print, with the colours they were drawn in, and a button reports
+// the click of a press and a release inside it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,7 +23,11 @@ namespace UnityEngine
         {
             public string kind, text;
             public Rect rect;
-            public override string ToString() => kind + " " + rect + " \"" + text.Replace("\n", "\\n") + "\"";
+            public Color background;
+            public Color? textColor;
+            public Color[] pixels;
+            public override string ToString() => kind + " " + rect + " \"" + text.Replace("\n", "\\n") + "\", background " + background
+                + (textColor.HasValue ? ", text colour " + textColor.Value : "") + (pixels != null ? ", pixels " + string.Join(" ", pixels) : "");
         }
 
         public static Color backgroundColor = Color.white;
@@ -38,22 +42,22 @@ namespace UnityEngine
         // GUI y counts down from the top of the screen.
         internal static Vector2 MouseInGUI() => new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
-        static Rect Record(string kind, Rect r, string text)
+        static Rect Record(string kind, Rect r, string text, GUIStyle style, Color[] pixels = null)
         {
             if (groups.Count > 0) { r.x += groups.Peek().x; r.y += groups.Peek().y; }
-            drawn.Add(new Control { kind = kind, rect = r, text = text });
+            drawn.Add(new Control { kind = kind, rect = r, text = text, background = backgroundColor, textColor = style?.normal.textColor, pixels = pixels });
             return r;
         }
 
         public static bool Button(Rect position, string text) => Button(position, text, null);
         public static bool Button(Rect position, string text, GUIStyle style)
         {
-            Rect r = Record("Button", position, text);
+            Rect r = Record("Button", position, text, style);
             return Input.GetMouseButtonUp(0) && r.Contains(MouseInGUI()) && r.Contains(pressPoint);
         }
 
-        public static void Label(Rect position, string text, GUIStyle style) => Record("Label", position, text);
-        public static void Label(Rect position, Texture image) => Record("Label", position, "texture " + image.width + "x" + image.height);
+        public static void Label(Rect position, string text, GUIStyle style) => Record("Label", position, text, style);
+        public static void Label(Rect position, Texture image) => Record("Label", position, "texture " + image.width + "x" + image.height, null, (image as Texture2D)?.GetPixels());
 
         public static void BeginGroup(Rect position)
         {
