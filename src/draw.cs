@@ -211,11 +211,7 @@ public class draw : MonoBehaviour
         if (advancedMode)
         {
             if ((n == 0))
-            {
-                bool on = !this.axiis[0].activeInHierarchy;
-                this.axiis[0].SetActive(on);
-                this.axiis[1].SetActive(on);
-            }
+                this.toggleGraphLines();
             else if ((n == 2))
             {
                 this.axis.y = (this.axis.y * -1);
@@ -265,15 +261,22 @@ public class draw : MonoBehaviour
             }
             else if ((n == 6))
             {
-                bool on = !this.axiis[0].activeInHierarchy;
-                this.axiis[0].SetActive(on);
-                this.axiis[1].SetActive(on);
+                bool on = this.toggleGraphLines();
                 (hit.transform.GetChild(1).GetComponent<TextMesh>()).text = (on ? "Graph lines: on" : "Graph lines: off");
                 (hit.transform.GetChild(0).GetComponent<Renderer>()).material.color = (on ? Color.green : Color.white);
             }
         }
 
         this.updateDiagGraphLines();
+    }
+
+    // Shows or hides the x and y graph lines together; true when they are now shown.
+    public virtual bool toggleGraphLines()
+    {
+        bool on = !this.axiis[0].activeInHierarchy;
+        this.axiis[0].SetActive(on);
+        this.axiis[1].SetActive(on);
+        return on;
     }
 
     /// <summary>
