@@ -53,8 +53,8 @@ public class finger : MonoBehaviour {
 				selectedObj.GetComponent<bounce>().setNewMoveRates(lastMoveDirs * multiplyAmount / Time.deltaTime / 10);
 		}
 
-		// Throws when nothing has been selected yet, since selectedObj is null.
-		lastPos = selectedObj.transform.position;
+		if ( selectedObj != null )
+			lastPos = selectedObj.transform.position;
 	}
 
 	public void setSelecObj() {

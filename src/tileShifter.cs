@@ -35,8 +35,7 @@ public class tileShifter : MonoBehaviour {
 	}
 
 	public void moveIt() {
-		// The upper bound is one past the last index, so the lookup can miss and return null.
-		GameObject tempGO = GameObject.Find(string.Empty + UnityEngine.Random.Range(0,underlord.GetComponent<checkerMaker>().tilesNum + 1));
+		GameObject tempGO = GameObject.Find(string.Empty + UnityEngine.Random.Range(0,underlord.GetComponent<checkerMaker>().tilesNum));
 
 		// Both tiles must be at rest, so a tile is never sent to two targets at once.
 		if(isStagnant && tempGO != null && tempGO.GetComponent<tileShifter>().isStagnant){

@@ -84,6 +84,14 @@ public class PlaygroundTests
         Assert.Equal(2, moved.Length);
         Assert.Equal(was[moved[0]], tiles[moved[1]].position);
         Assert.Equal(was[moved[1]], tiles[moved[0]].position);
+
+        tileShifter first = tiles[0].GetComponent<tileShifter>();
+        for (int i = 0; i < 20 * tiles.Length; i++)
+        {
+            foreach (Transform t in tiles) t.GetComponent<tileShifter>().isStagnant = true;
+            first.moveIt();
+            Assert.False(first.isStagnant, "pick " + i + " found no tile");
+        }
     }
 
     [Fact]
@@ -169,7 +177,11 @@ public class PlaygroundTests
     [Fact]
     public void AReleaseThrowsTheBouncerTheWayThePointerMovedAndATapLeavesItStill()
     {
+        System.IO.TextWriter stderr = System.Console.Error, errors = new System.IO.StringWriter();
+        System.Console.SetError(errors);
         Host host = Play.Start("playground", "frames 60");
+        System.Console.SetError(stderr);
+        Assert.Equal("", errors.ToString());
         Vector3 p = OnScreen("bouncer1");
         Play.Run(host, $"drag {p.x} {p.y} {p.x + 200} {p.y - 100} 20");
         Vector3 thrown = Play.Get<Rigidbody>("bouncer1").velocity, way = (World(p.x + 200, p.y - 100) - World(p.x, p.y)).normalized;
