@@ -69,7 +69,7 @@ public class CheckSym : MonoBehaviour {
         // Tiles are numbered row-major, index = row * boardSize + column. These three swaps turn
         // any two picked corners into top-left (startNumber) and bottom-right (endNumber) of the
         // same rectangle.
-        if(startNumber > endNumber && (startNumber % boardSize) > (endNumber % boardSize)) //step negatively
+        if(startNumber > endNumber && (startNumber % boardSize) >= (endNumber % boardSize)) //step negatively
         {
             int temp = startNumber;
             startNumber = endNumber;

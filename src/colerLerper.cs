@@ -21,8 +21,9 @@ public class colerLerper : MonoBehaviour {
 		
 		setColor(colorList[0]);
 		
-		// Slot 0 is shown immediately, so the first target is slot 1.
-		targetColor = 1;
+		// Slot 0 is shown now and counts as reached on the first frame, which starts the fade
+		// towards slot 1.
+		targetColor = 0;
 		
 		myColor = myRend.material.color;
 		

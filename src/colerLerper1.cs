@@ -19,10 +19,11 @@ public class colerLerper1 : MonoBehaviour {
 	void Start () {
 		myRend = transform.GetComponent<Camera>();
 		
-		// Slot 0 is shown immediately, so the first target is slot 1.
+		// Slot 0 is shown now and counts as reached on the first frame, which starts the fade
+		// towards slot 1.
 		setColor(colorList[0]);
 		
-		targetColor = 1;
+		targetColor = 0;
 		
 		myColor = myRend.backgroundColor;
 		

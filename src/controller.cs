@@ -350,7 +350,7 @@ public class controller : MonoBehaviour {
 		
 		// The three rewrites leave startBlock at the top-left and endBlock at the bottom-right.
 		// For example, with boardSize 5, start 13 and end 1 become start 1 and end 13.
-		if (startBlock > endBlock && startBlock%boardSize > endBlock%boardSize){
+		if (startBlock > endBlock && startBlock%boardSize >= endBlock%boardSize){
 			
 			int tempNum = startBlock;
 			startBlock = endBlock;
@@ -441,14 +441,14 @@ public class controller : MonoBehaviour {
 		Vector3 newPoint = theCamera.ScreenToWorldPoint(new Vector3(mPos.x, mPos.y, cameraDistance));
 		
 		// Tile centres are at integers, so adding half a tile maps each tile's area onto a
-		// whole-number cell before truncating.
+		// whole-number cell before flooring.
 		newPoint.x += 0.5f;
 		newPoint.y -= 0.5f;
 		
 		newPoint.y *= -1;
 		
-		int tempXNum = (int)(newPoint.x);
-		int tempYNum = (int)(newPoint.y);
+		int tempXNum = Mathf.FloorToInt(newPoint.x);
+		int tempYNum = Mathf.FloorToInt(newPoint.y);
 		
 		int tempInt = (int)((tempXNum + boardSize*tempYNum));
 		

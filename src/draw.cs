@@ -390,10 +390,10 @@ public class draw : MonoBehaviour
                 UnityEngine.Object.Destroy(this.tempGO.gameObject);
             }
 
-            // A straight stroke has its snappers named with the end counter n only. They are
-            // destroyed once, then again after two frames' worth of time, so snappers created in
-            // the meantime are removed too.
-            if (this.drawStraight)
+            // A stroke of one piece (every straight stroke) has both snappers named with the end
+            // counter n. They are destroyed once, then again after two frames' worth of time, so
+            // snappers created in the meantime are removed too.
+            if (n == (peekNum + 1))
             {
                 UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((0 + "snapper"), this.lineA.transform.name)) + n))));
                 UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((1 + "snapper"), this.lineB.transform.name)) + n))));
@@ -458,6 +458,7 @@ public class draw : MonoBehaviour
         this.lineA.GetComponent<lineScript>().clear();
         this.lineB.GetComponent<lineScript>().clear();
         this.lineNumbers.Clear();
+        this.linesMoniter = Vector2.zero;
     }
 
     /// <summary>

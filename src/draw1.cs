@@ -212,6 +212,7 @@ public class draw1 : MonoBehaviour
         lineB.GetComponent<lineScript>().clear();
         // Also empties the undo stack, so undo after a clear does nothing.
         lineNumbers.Clear();
+        linesMoniter = Vector2.zero;
     }
 
     public virtual void OnGUI()

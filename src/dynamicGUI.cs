@@ -97,8 +97,8 @@ public class dynamicGUI : MonoBehaviour
         {
             myStyle.normal.background = (Texture2D)((object)image);
         }
-        // Any colour other than opaque black becomes white, so only black keeps its tint.
-        if (color != new Color(0f, 0f, 0f))
+        // Opaque black becomes white; any other colour keeps its tint.
+        if (color == new Color(0f, 0f, 0f))
         {
             color = new Color(1f, 1f, 1f, 1f);
         }

@@ -107,7 +107,7 @@ public class menuScript : MonoBehaviour {
 		// The buttons grow from a fixed centre: subtracting half the current size keeps each one
 		// centred while getFadeToOne scales it up.
 		drawRect.x = spacing - drawRect.width / 2 + drawbuttonHeight / 2;
-		drawRect.y = spacing - drawRect.height / 2 + drawbuttonHeight / 2;
+		drawRect.y = spacing - drawRect.height / 2 + drawButtonPercentages.y * shortest / 2;
 		if (GUI.Button(drawRect, "Draw", buttonStyle)) {
 			Application.LoadLevel("draw");
 		}
@@ -120,7 +120,7 @@ public class menuScript : MonoBehaviour {
 		}
 
 		drawRect.x = spacing + drawbuttonHeight / 2 - drawRect.width / 2;
-		drawRect.y = Screen.height - drawRect.height / 2 - spacing - drawbuttonHeight / 2;
+		drawRect.y = Screen.height - drawRect.height / 2 - spacing - drawButtonPercentages.y * shortest / 2;
 		if (GUI.Button(drawRect, "Credits", buttonStyle)) {
 			Application.LoadLevel("Credits");
 		}

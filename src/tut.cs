@@ -201,6 +201,9 @@ public class tut : MonoBehaviour {
 				dividerScale.x = theCamera.orthographicSize * 2 * theCamera.aspect;
 				dividerScale.y = thinness;
 				divider.transform.localScale = dividerScale;
+				Vector3 dividerPos = divider.transform.position;
+				dividerPos.y = yAmount.y;
+				divider.transform.position = dividerPos;
 			}
 		}
 	}

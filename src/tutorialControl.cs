@@ -52,7 +52,7 @@ public class tutorialControl : MonoBehaviour {
     {
         if (currentSet > 0)
         {
-            if (GUI.Button(new Rect(10, Screen.height / 2 - sizeButtonScales.x / 2, sizeButtonScales.x, sizeButtonScales.y), "<"))
+            if (GUI.Button(new Rect(10, Screen.height / 2 - sizeButtonScales.y / 2, sizeButtonScales.x, sizeButtonScales.y), "<"))
             {
                 currentSet--;
                 setUpSets();
@@ -62,7 +62,7 @@ public class tutorialControl : MonoBehaviour {
         // 4 is the last index, so sets needs at least five entries.
         if (currentSet < 4)
         {
-            if (GUI.Button(new Rect(Screen.width - 10 - sizeButtonScales.x, Screen.height / 2 - sizeButtonScales.x / 2, sizeButtonScales.x, sizeButtonScales.y), ">"))
+            if (GUI.Button(new Rect(Screen.width - 10 - sizeButtonScales.x, Screen.height / 2 - sizeButtonScales.y / 2, sizeButtonScales.x, sizeButtonScales.y), ">"))
             {
                 currentSet++;
                 setUpSets();

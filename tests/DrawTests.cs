@@ -52,6 +52,9 @@ public class DrawTests
         Assert.Equal(5, Pieces("lineA"));
         Play.Run(host, "drag 300 200 200 100 3", "press Clear", "frames 1");
         Assert.Equal(0, Pieces("lineA") + Pieces("lineB") + Pieces("snapperHolder"));
+        // A stroke after Clear runs past the old stroke's last piece without a gap.
+        Play.Run(host, "drag 300 300 200 400 12");
+        Assert.Equal(Point("lineA9", 1), Point("lineA10", 0));
         Play.Run(host, "press Main Menu");
         Assert.Equal("Menu3", Engine.scene);
     }
@@ -123,6 +126,8 @@ public class DrawTests
         Assert.Equal(0, Pieces("lineA"));
         Play.Run(host, "drag 100 500 300 500 2", "press ", "frames 30", "press Clear", "frames 1");
         Assert.Equal(0, Pieces("lineA") + Pieces("lineB"));
+        Play.Run(host, "press Back", "frames 30", "drag 300 300 200 400 4");
+        Assert.Equal(Point("lineA3", 1), Point("lineA4", 0));
     }
 
     [Theory]
@@ -168,6 +173,9 @@ public class DrawTests
         Play.Run(host, "press Undo", "frames 3");
         Assert.Equal(1, Pieces("lineA"));
         Assert.Equal(4, Pieces("snapperHolder"));
+        // Back in free form, Undo still takes both snappers of the straight stroke.
+        Play.Run(host, "press Settings", "tap lineMode", "press Back", "press Undo", "frames 3");
+        Assert.Equal(0, Pieces("lineA") + Pieces("snapperHolder"));
     }
 
     [Theory]

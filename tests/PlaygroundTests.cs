@@ -101,9 +101,9 @@ public class PlaygroundTests
         colerLerper box = Play.Get<colerLerper>("colourBox");
         colerLerper1 back = Play.Get<colerLerper1>("Main Camera");
         Play.Run(host, "frames 30");
-        Assert.True(Near(Color.Lerp(box.colorList[1], box.colorList[2], 0.5f), box.myRend.material.color, 0.02f));
+        Assert.True(Near(Color.Lerp(box.colorList[0], box.colorList[1], 0.5f), box.myRend.material.color, 0.02f));
         Play.Run(host, "frames 30");
-        Assert.True(Near(Color.Lerp(back.colorList[1], back.colorList[2], 0.5f), back.myRend.backgroundColor, 0.02f));
+        Assert.True(Near(Color.Lerp(back.colorList[0], back.colorList[1], 0.5f), back.myRend.backgroundColor, 0.02f));
     }
 
     [Fact]
@@ -134,6 +134,9 @@ public class PlaygroundTests
         Assert.Contains(GUI.lastFrame, c => c.text == "Held!");
         Play.Run(host, "up 120 540");
         Assert.True(button.getGUIUp);
+        button.setUp(null, Color.green, button.dimensionPercentages, "Hold me");
+        Play.Run(host, "frames 1");
+        Assert.Equal(Color.green, Play.Control("Hold me").background);
 
         Play.Run(host, "frames 100");
         Transform B = GameObject.Find("B").transform;

@@ -187,6 +187,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Abs(float f) => Math.Abs(f);
+        public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int Abs(int i) => Math.Abs(i);
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
         public static float Atan(float f) => (float)Math.Atan(f);
