@@ -40,7 +40,7 @@ public class checkerMaker : MonoBehaviour {
 		for( Vector3 temp = new Vector3( -tempWidth, tempHeight, 1 ); temp.x <= tempWidth + scale; temp.x += scale ){
 			temp.y = tempHeight;
 			for( ; temp.y >= -tempHeight - scale ; temp.y -= scale ){
-				tempGO = Instantiate(tile, temp, Quaternion.identity) as GameObject;
+				tempGO = Instantiate(tile, temp, Quaternion.identity);
 				// Colour alternates on the parity of integer grid coordinates, giving the checker
 				// pattern; this assumes whole-number positions.
 				tempGO.GetComponent<Renderer>().material.color = tileColors[(int)((Mathf.Abs(temp.x) % 2 + Mathf.Abs(temp.y) % 2) % 2)];

@@ -450,7 +450,7 @@ public class controller : MonoBehaviour {
 		int tempXNum = Mathf.FloorToInt(newPoint.x);
 		int tempYNum = Mathf.FloorToInt(newPoint.y);
 		
-		int tempInt = (int)((tempXNum + boardSize*tempYNum));
+		int tempInt = tempXNum + boardSize*tempYNum;
 		
 		// Checking columns separately rejects x values past the right edge that would otherwise
 		// wrap into the next row's index.

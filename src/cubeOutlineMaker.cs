@@ -14,7 +14,7 @@ public class cubeOutlineMaker : MonoBehaviour {
 
 		for(int i = 0; i < 3; i++){
 			for(int j = 0; j < 4; j++){
-				toMake = Instantiate(cubePillar, Vector3.zero, Quaternion.identity) as GameObject;
+				toMake = Instantiate(cubePillar, Vector3.zero, Quaternion.identity);
 				toMake.transform.parent = transform;
 				temp = new Vector3(0,0,0);
 				// j/2 is 0 for j 0-1 and 1 for j 2-3, mapped to -0.5 or +0.5; with the next line

@@ -311,12 +311,12 @@ public class draw : MonoBehaviour
             this.snapps[0].GetComponent<snap>().allowSnap = false;
         if ((this.snapps[1] != null))
             this.snapps[1].GetComponent<snap>().allowSnap = false;
-        this.snapps[0] = (UnityEngine.Object.Instantiate(this.snapper, this.theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.cameraDistance)), Quaternion.identity) as GameObject);
-        (this.snapps[0].transform as Transform).name = ((0) + "snapper");
-        (this.snapps[0].transform as Transform).parent = this.snapperHolder.transform;
-        this.snapps[1] = (UnityEngine.Object.Instantiate(this.snapper, this.switchIt(this.theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.cameraDistance))), Quaternion.identity) as GameObject);
-        (this.snapps[1].transform as Transform).name = ((1) + "snapper");
-        (this.snapps[1].transform as Transform).parent = this.snapperHolder.transform;
+        this.snapps[0] = UnityEngine.Object.Instantiate(this.snapper, this.theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.cameraDistance)), Quaternion.identity);
+        this.snapps[0].transform.name = ((0) + "snapper");
+        this.snapps[0].transform.parent = this.snapperHolder.transform;
+        this.snapps[1] = UnityEngine.Object.Instantiate(this.snapper, this.switchIt(this.theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.cameraDistance))), Quaternion.identity);
+        this.snapps[1].transform.name = ((1) + "snapper");
+        this.snapps[1].transform.parent = this.snapperHolder.transform;
     }
 
     /// <summary>

@@ -90,7 +90,7 @@ public class draw1 : MonoBehaviour
         {
             // Presses inside the settings/undo area (or the open menu) start no stroke; mouse y is
             // flipped to GUI coordinates, where y grows downward.
-            if ((Input.mousePosition.x < sideButtonLimits.x) && ((float) (-Input.mousePosition.y + Screen.height) < sideButtonLimits.y))
+            if ((Input.mousePosition.x < sideButtonLimits.x) && ((-Input.mousePosition.y + Screen.height) < sideButtonLimits.y))
             {
                 doDraw = false;
             }
@@ -288,13 +288,13 @@ public class draw1 : MonoBehaviour
         vector.z = sideMenuButtonPercentages.x * num;
         vector.w = sideMenuButtonPercentages.y * num;
         int num3 = 0;
-        if (GUI.Button(new Rect(vector.x, (float) num3, vector.z, vector.w), "Back", buttonStyle))
+        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), "Back", buttonStyle))
         {
             sideMenuOpen = !sideMenuOpen;
         }
         // Each button sits one button height plus one spacing below the last.
         num3 = (int) (num3 + (vector.y + vector.w));
-        if (GUI.Button(new Rect(vector.x, (float) num3, vector.z, vector.w), "Clear", buttonStyle))
+        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), "Clear", buttonStyle))
         {
             destroyAll();
         }
@@ -305,7 +305,7 @@ public class draw1 : MonoBehaviour
         {
             text = "x Sym";
         }
-        if (GUI.Button(new Rect(vector.x, (float) num3, vector.z, vector.w), text, buttonStyle))
+        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), text, buttonStyle))
         {
             axis.y = -axis.y;
             updateDiagGraphLines();
@@ -316,7 +316,7 @@ public class draw1 : MonoBehaviour
         {
             str4 = "y Sym";
         }
-        if (GUI.Button(new Rect(vector.x, (float) num3, vector.z, vector.w), str4, buttonStyle))
+        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), str4, buttonStyle))
         {
             axis.x = -axis.x;
             updateDiagGraphLines();
@@ -327,7 +327,7 @@ public class draw1 : MonoBehaviour
         {
             str5 = "x=y";
         }
-        if (GUI.Button(new Rect(vector.x, (float) num3, vector.z, vector.w), str5, buttonStyle))
+        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), str5, buttonStyle))
         {
             switchTheTwo = !switchTheTwo;
             updateDiagGraphLines();
@@ -338,14 +338,14 @@ public class draw1 : MonoBehaviour
         {
             str6 = "Disable\nGraph Lines";
         }
-        if (GUI.Button(new Rect(vector.x, (float) num3, vector.z, vector.w), str6, buttonStyle))
+        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), str6, buttonStyle))
         {
             axiis[0].SetActive(!axiis[0].activeInHierarchy);
             axiis[1].SetActive(!axiis[1].activeInHierarchy);
             updateDiagGraphLines();
         }
         num3 = (int) (num3 + (vector.y + vector.w));
-        if (GUI.Button(new Rect(vector.x, (float) num3, vector.z, vector.w), "Menu", buttonStyle))
+        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), "Menu", buttonStyle))
         {
             Application.LoadLevel("Menu");
         }

@@ -19,7 +19,7 @@ public class drawFun : MonoBehaviour
     }
     public virtual void Start()
     {
-        tempGO = (GameObject) UnityEngine.Object.Instantiate(lineObj, Vector3.zero, Quaternion.identity);
+        tempGO = UnityEngine.Object.Instantiate(lineObj, Vector3.zero, Quaternion.identity);
         lineRend = tempGO.GetComponent<LineRenderer>();
     }
 

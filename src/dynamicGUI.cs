@@ -56,12 +56,12 @@ public class dynamicGUI : MonoBehaviour
         {
             if (secondaryImage != null)
             {
-                myStyle.normal.background = (Texture2D)((object)secondaryImage);
+                myStyle.normal.background = (Texture2D)secondaryImage;
             }
         }
         else if (image != null)
         {
-            myStyle.normal.background = (Texture2D)((object)image);
+            myStyle.normal.background = (Texture2D)image;
         }
     }
 
@@ -95,7 +95,7 @@ public class dynamicGUI : MonoBehaviour
     {
         if (image != null)
         {
-            myStyle.normal.background = (Texture2D)((object)image);
+            myStyle.normal.background = (Texture2D)image;
         }
         // Opaque black becomes white; any other colour keeps its tint.
         if (color == new Color(0f, 0f, 0f))

@@ -52,7 +52,7 @@ public class funnerMenu : MonoBehaviour
         // x spans the view's half-width (maxSize.x) and y its half-height (maxSize.y).
         tempVec3.x = UnityEngine.Random.Range(-maxSize.x, maxSize.x);
         tempVec3.y = UnityEngine.Random.Range(-maxSize.y, maxSize.y);
-        tempGO = (GameObject) UnityEngine.Object.Instantiate(circles, tempVec3, Quaternion.identity);
+        tempGO = UnityEngine.Object.Instantiate(circles, tempVec3, Quaternion.identity);
         tempGO.transform.Rotate(-90f, 0f, 0f, Space.Self);
         tempGO.transform.name = "aCirlce";
         tempGO.transform.parent = circlesHolder.transform;

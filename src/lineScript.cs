@@ -60,7 +60,7 @@ public class lineScript : MonoBehaviour
             gameObject.GetComponent<theLine>().setUp(1);
         }
         lastLine += 1;
-        tempGO = (GameObject) UnityEngine.Object.Instantiate(lineObj, pos, transform.rotation);
+        tempGO = UnityEngine.Object.Instantiate(lineObj, pos, transform.rotation);
         tempGO.transform.name = transform.name + lastLine;
         tempGO.GetComponent<LineRenderer>().SetPosition(0, pos);
         tempGO.GetComponent<LineRenderer>().SetPosition(1, pos);

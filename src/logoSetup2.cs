@@ -17,7 +17,7 @@ public class logoSetup2 : MonoBehaviour {
 	// Use this for initialization
 	public void Start() {
 		myCamera = Camera.main;
-		logo = Instantiate(logoObj, Vector3.zero, Quaternion.identity) as GameObject;
+		logo = Instantiate(logoObj, Vector3.zero, Quaternion.identity);
 		logo.transform.name = "logo";
 
 		height = myCamera.orthographicSize * 2;

@@ -25,7 +25,7 @@ public class spawn : MonoBehaviour {
 		if ( spawnTimer <= 0 ){
 			// Adding keeps leftover time, holding the spawn rate steady across uneven frames.
 			spawnTimer += rateOfSpawn;
-			tempGO = Instantiate(objToSpawn, transform.position, transform.GetChild(0).rotation) as GameObject;
+			tempGO = Instantiate(objToSpawn, transform.position, transform.GetChild(0).rotation);
 			tempGO.transform.name = "me!";
 			tempGO.transform.parent = overlord.transform;
 			// The trail copy takes the spinner's current colour, so the first child needs a
