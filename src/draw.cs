@@ -346,11 +346,9 @@ public class draw : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator undo()
     {
-        int tempN = (-1);
         if ((this.lineNumbers.length > 0))
         {
             int n = RuntimeServices.UnboxInt32(this.lineNumbers.Pop());
-            tempN = n;
             int peekNum = 0;
             int peekNum2 = 0;
             if ((this.lineNumbers.length > 0))

@@ -80,9 +80,8 @@ public class fadeIn : MonoBehaviour
             }
             for (int i = 0; i < objsToFadeIn.Length; i++)
             {
-                float num = functionResult * aMax;
                 Color color = rends[i].material.color;
-                color.a = num;
+                color.a = functionResult * aMax;
                 rends[i].material.color = color;
             }
         }
@@ -100,9 +99,8 @@ public class fadeIn : MonoBehaviour
             functionResult = Mathf.Pow(oneRatio, functionPower);
             for (int i = 0; i < objsToFadeIn.Length; i++)
             {
-                float num = functionResult * aMax;
                 Color color = rends[i].material.color;
-                color.a = num;
+                color.a = functionResult * aMax;
                 rends[i].material.color = color;
             }
         }

@@ -27,17 +27,15 @@ public class funMenuCircle : MonoBehaviour
         tempVec3 = Vector3.zero;
         // Each circle gets its own fade speed within the inspector range.
         rateOfTransparency = UnityEngine.Random.Range(ratesOfTransparency.x, ratesOfTransparency.y);
-        float a = 0f;
         Color color = myRend.material.color;
-        color.a = a;
+        color.a = 0f;
         myRend.material.color = color;
     }
 
     public virtual void Update()
     {
-        float num = myRend.material.color.a + (rateOfTransparency * Time.deltaTime * dir);
         var col = myRend.material.color;
-        col.a = num;
+        col.a = myRend.material.color.a + (rateOfTransparency * Time.deltaTime * dir);
         myRend.material.color = col;
         tempFL = scaleRate * Time.deltaTime;
         // Only x and z grow because the spawner turns the circle -90 about x, so those are its
@@ -54,12 +52,7 @@ public class funMenuCircle : MonoBehaviour
         }
         else if ((dir == -1) && (myRend.material.color.a <= 0f))
         {
-            GameObject gameObject = GameObject.Find("Main Camera");
-            funnerMenu component = gameObject.GetComponent<funnerMenu>();
-            gameObject = GameObject.Find("Main Camera");
-            funnerMenu component2 = gameObject.GetComponent<funnerMenu>();
-            component.numCircles = component2.numCircles - 1;
-            gameObject = transform.gameObject;
+            GameObject.Find("Main Camera").GetComponent<funnerMenu>().numCircles -= 1;
             MonoBehaviour.Destroy(gameObject);
         }
     }

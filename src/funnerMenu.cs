@@ -57,9 +57,8 @@ public class funnerMenu : MonoBehaviour
         tempGO.transform.name = "aCirlce";
         tempGO.transform.parent = circlesHolder.transform;
         tempGO.GetComponent<funMenuCircle>().scaleRate = UnityEngine.Random.Range(scaleRates.x, scaleRates.y);
-        float num = UnityEngine.Random.Range(scaleSizes.x, scaleSizes.y);
         Vector3 localScale = tempGO.transform.localScale;
-        localScale.x = num;
+        localScale.x = UnityEngine.Random.Range(scaleSizes.x, scaleSizes.y);
         tempGO.transform.localScale = localScale;
         // z copies the random x scale so the circle stays round.
         localScale = tempGO.transform.localScale;

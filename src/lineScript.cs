@@ -51,13 +51,11 @@ public class lineScript : MonoBehaviour
         // is left open, so strokes do not join.
         if ((GameObject.Find(transform.name + lastLine) != null) && (lastLine != theLastPoint))
         {
-            GameObject gameObject = GameObject.Find(transform.name + lastLine);
-            gameObject.GetComponent<LineRenderer>().SetPosition(1, pos);
-            gameObject = GameObject.Find(transform.name + lastLine);
+            GameObject lastSegment = GameObject.Find(transform.name + lastLine);
+            lastSegment.GetComponent<LineRenderer>().SetPosition(1, pos);
             // The segment being closed fades from its start colour to the current lerped colour.
-            gameObject.GetComponent<LineRenderer>().SetColors(lastColor, colors.GetComponent<colorLerpp>().getColor());
-            gameObject = GameObject.Find(transform.name + lastLine);
-            gameObject.GetComponent<theLine>().setUp(1);
+            lastSegment.GetComponent<LineRenderer>().SetColors(lastColor, colors.GetComponent<colorLerpp>().getColor());
+            lastSegment.GetComponent<theLine>().setUp(1);
         }
         lastLine += 1;
         tempGO = UnityEngine.Object.Instantiate(lineObj, pos, transform.rotation);

@@ -31,11 +31,6 @@ public class menuScript : MonoBehaviour {
 	public void Start () {
 		// Locks the menu to portrait. The tutorial scene switches back to auto-rotation.
 		Screen.orientation = ScreenOrientation.Portrait;
-		int shortest = Screen.width;
-		
-		if (Screen.height < shortest) {
-			shortest = Screen.height;
-		}
 
 		myCamera = Camera.main;
 		// The fade starts full and counts down to zero, which drives both the overlay alpha and
@@ -54,9 +49,8 @@ public class menuScript : MonoBehaviour {
 				lastColor.a = percent;
 				fadeRend.material.color = lastColor;
 			} else {
-				float perc2 = 0;
 				Color lastColor2 = fadeRend.material.color;
-				lastColor2.a = perc2;
+				lastColor2.a = 0;
 				fadeRend.material.color = lastColor2;
 			}
 			if (fadeTimer < 0) {
@@ -139,9 +133,8 @@ public class menuScript : MonoBehaviour {
 		GUI.Label(new Rect(Screen.width / 2 - 500 - shiftRatio * shortest, perfectHeight - 500 - shiftRatio * shortest, 1000, 1000), "Symmetry Draw", titleStyle);
 
 		titleStyle.normal.textColor = transform.GetComponent<matColorLerp>().getOppositeColor(shiftColor);
-		float alph = getFadeToOne();
 		Color newTitleCol = titleStyle.normal.textColor;
-		newTitleCol.a = alph;
+		newTitleCol.a = getFadeToOne();
 		titleStyle.normal.textColor = newTitleCol;
 		GUI.Label(new Rect(Screen.width / 2 - 500, perfectHeight - 500, 1000, 1000), "Symmetry Draw", titleStyle);
 	}

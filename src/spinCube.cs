@@ -50,11 +50,9 @@ public class spinCube : MonoBehaviour {
 
         
 
-        int startSize = 0;
-
         // scaleDir +1 (grow) gives startSize 0, and -1 (shrink) gives 1. Integer division is exact
         // because only ±1 is expected.
-        startSize = (scaleDir - 1) / -2;
+        int startSize = (scaleDir - 1) / -2;
         transform.localScale = new Vector3(startSize, startSize, startSize);
         Color temp = myRend.material.color;
         temp.a = startSize;
