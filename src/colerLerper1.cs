@@ -7,7 +7,7 @@ public class colerLerper1 : MonoBehaviour {
 	
 	public Vector3 currentVelocity;
 	
-	public Camera myRend;
+	public Camera myCamera;
 	
 	public Color myColor;
 	
@@ -17,7 +17,7 @@ public class colerLerper1 : MonoBehaviour {
 	Color myTempColor;
 	
 	void Start () {
-		myRend = transform.GetComponent<Camera>();
+		myCamera = transform.GetComponent<Camera>();
 		
 		// Slot 0 is shown now and counts as reached on the first frame, which starts the fade
 		// towards slot 1.
@@ -25,7 +25,7 @@ public class colerLerper1 : MonoBehaviour {
 		
 		targetColor = 0;
 		
-		myColor = myRend.backgroundColor;
+		myColor = myCamera.backgroundColor;
 		
 	}
 	
@@ -60,24 +60,24 @@ public class colerLerper1 : MonoBehaviour {
 	}
 	
 	void setColor(Color tempColor){
-		myRend.backgroundColor = tempColor;
+		myCamera.backgroundColor = tempColor;
 	}
 	
 	void setColorIndividually(double tempR,double tempG,double tempB){
-		Color newColor = myRend.backgroundColor;
+		Color newColor = myCamera.backgroundColor;
 		newColor.r = (float)tempR;
-		myRend.backgroundColor = newColor;
+		myCamera.backgroundColor = newColor;
 		
-		newColor = myRend.backgroundColor;
+		newColor = myCamera.backgroundColor;
 		newColor.g = (float)tempG;
-		myRend.backgroundColor = newColor;
+		myCamera.backgroundColor = newColor;
 		
-		newColor = myRend.backgroundColor;
+		newColor = myCamera.backgroundColor;
 		newColor.b = (float)tempB;
-		myRend.backgroundColor = newColor;
+		myCamera.backgroundColor = newColor;
 	}
 	
 	Color getColor(){
-		return myRend.backgroundColor;
+		return myCamera.backgroundColor;
 	}
 }

@@ -221,8 +221,8 @@ public class controller : MonoBehaviour {
 			
 			// Both checks run before the area test. drawLines later reads the per-line symetrical
 			// and inverseSymetrical arrays that these calls fill.
-			bool sym = transform.GetComponent<CheckSym>().isSymetrical(true, startBlock, endBlock, boardSize);
-			bool invSym = transform.GetComponent<CheckSym>().isSymetrical(false, startBlock, endBlock, boardSize);
+			bool invSym = transform.GetComponent<CheckSym>().isSymetrical(true, startBlock, endBlock, boardSize);
+			bool sym = transform.GetComponent<CheckSym>().isSymetrical(false, startBlock, endBlock, boardSize);
 				
 			// Selections smaller than 6 tiles are ignored even when they are symmetric.
 			if (getAreaOfFigure() >= 6){

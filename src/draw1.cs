@@ -64,13 +64,13 @@ public class draw1 : MonoBehaviour
         lineNumbers = new UnityScript.Lang.Array();
         theCamera = Camera.main;
         sideMenuOpen = false;
-        int num = Screen.width;
-        if (Screen.height < num)
+        int shortest = Screen.width;
+        if (Screen.height < shortest)
         {
-            num = Screen.height;
+            shortest = Screen.height;
         }
         // Starts the side menu fully off screen to the left, at minus its width in pixels.
-        sideMenuPos.x = -sideMenuWidthPercentage * num;
+        sideMenuPos.x = -sideMenuWidthPercentage * shortest;
         tutorial = PlayerPrefs.GetInt("Tutorial") == 1;
         if (tutorial)
         {
@@ -145,9 +145,9 @@ public class draw1 : MonoBehaviour
         temp.y = temp.y * axis.y;
         if (switchTheTwo)
         {
-            float num = temp.x;
+            float holder = temp.x;
             temp.x = temp.y;
-            temp.y = num;
+            temp.y = holder;
         }
         return temp;
     }
@@ -161,31 +161,31 @@ public class draw1 : MonoBehaviour
     {
         if (lineNumbers.length > 0)
         {
-            int num2 = RuntimeServices.UnboxInt32(lineNumbers.Pop());
-            print(num2 + "<- N");
-            int num3 = 0;
-            int num4 = 0;
+            int n = RuntimeServices.UnboxInt32(lineNumbers.Pop());
+            print(n + "<- N");
+            int peekNum = 0;
+            int peekNum2 = 0;
             if (lineNumbers.length > 0)
             {
-                num3 = RuntimeServices.UnboxInt32(lineNumbers.Pop());
+                peekNum = RuntimeServices.UnboxInt32(lineNumbers.Pop());
                 // The entries before the top are only read, so they are pushed back in their
                 // original order.
                 if (lineNumbers.length > 0)
                 {
-                    num4 = RuntimeServices.UnboxInt32(lineNumbers.Pop());
-                    lineNumbers.Add(num4);
+                    peekNum2 = RuntimeServices.UnboxInt32(lineNumbers.Pop());
+                    lineNumbers.Add(peekNum2);
                 }
                 else
                 {
-                    num4 = 0;
+                    peekNum2 = 0;
                 }
-                lineNumbers.Add(num3);
+                lineNumbers.Add(peekNum);
             }
             else
             {
-                num3 = 0;
+                peekNum = 0;
             }
-            for (int i = num3 + 1; i <= num2; i++)
+            for (int i = peekNum + 1; i <= n; i++)
             {
                 // Segments are found by name, the line's name plus its index, as lineScript names
                 // them.
@@ -194,8 +194,8 @@ public class draw1 : MonoBehaviour
                 tempGO = GameObject.Find(lineB.transform.name + i);
                 MonoBehaviour.Destroy(tempGO.gameObject);
             }
-            linesMoniter.y = num3;
-            linesMoniter.x = num4;
+            linesMoniter.y = peekNum;
+            linesMoniter.x = peekNum2;
             lineA.GetComponent<lineScript>().setNumber((int) linesMoniter.y);
             lineB.GetComponent<lineScript>().setNumber((int) linesMoniter.y);
         }
@@ -219,10 +219,10 @@ public class draw1 : MonoBehaviour
     {
         // All sizes scale with the shorter screen side, so the layout keeps its proportions when
         // rotated.
-        int num = Screen.width;
-        if (Screen.height < num)
+        int shortest = Screen.width;
+        if (Screen.height < shortest)
         {
-            num = Screen.height;
+            shortest = Screen.height;
             guiStyle.fontSize = (int) (Screen.width / 52.5f);
         }
         else
@@ -230,15 +230,15 @@ public class draw1 : MonoBehaviour
             guiStyle.fontSize = Screen.height / 55;
         }
         buttonStyle.fontSize = guiStyle.fontSize;
-        lastSideMenuWidth = (int) (sideMenuWidthPercentage * num);
-        int num2 = (int) (-sideMenuWidthPercentage * num);
+        lastSideMenuWidth = (int) (sideMenuWidthPercentage * shortest);
+        int sideMenuClosedX = (int) (-sideMenuWidthPercentage * shortest);
         if (sideMenuOpen)
         {
             if (sideMenuPos.x < 0)
             {
                 // Speed in pixels per second so a full slide takes sideMenuTime seconds; truncated
                 // to int, so a very small result can round to zero and stall the slide.
-                sideMenuRate = (int) (sideMenuWidthPercentage * num / sideMenuTime);
+                sideMenuRate = (int) (sideMenuWidthPercentage * shortest / sideMenuTime);
                 sideMenuPos.x += sideMenuRate * Time.deltaTime;
                 if (sideMenuPos.x > 0)
                 {
@@ -248,27 +248,27 @@ public class draw1 : MonoBehaviour
         }
         else
         {
-            if (sideMenuPos.x > num2)
+            if (sideMenuPos.x > sideMenuClosedX)
             {
-                sideMenuRate = (int) (sideMenuWidthPercentage * num / sideMenuTime);
+                sideMenuRate = (int) (sideMenuWidthPercentage * shortest / sideMenuTime);
                 sideMenuPos.x -= sideMenuRate * Time.deltaTime;
-                if (sideMenuPos.x < num2)
+                if (sideMenuPos.x < sideMenuClosedX)
                 {
-                    sideMenuPos.x = num2;
+                    sideMenuPos.x = sideMenuClosedX;
                 }
             }
             else
             {
                 // The settings and undo buttons are only drawn once the menu has fully closed.
-                if (GUI.Button(new Rect(num * settingsButtonSpacingPercentage, num * settingsButtonSpacingPercentage, num * settingsButtonPercentage, num * settingsButtonPercentage), string.Empty, settings))
+                if (GUI.Button(new Rect(shortest * settingsButtonSpacingPercentage, shortest * settingsButtonSpacingPercentage, shortest * settingsButtonPercentage, shortest * settingsButtonPercentage), string.Empty, settings))
                 {
                     sideMenuOpen = !sideMenuOpen;
                 }
-                lastUndoRect.x = num * settingsButtonSpacingPercentage;
-                lastUndoRect.y = (num * settingsButtonSpacingPercentage) + (num * settingsButtonPercentage);
-                lastUndoRect.width = num * settingsButtonPercentage;
+                lastUndoRect.x = shortest * settingsButtonSpacingPercentage;
+                lastUndoRect.y = (shortest * settingsButtonSpacingPercentage) + (shortest * settingsButtonPercentage);
+                lastUndoRect.width = shortest * settingsButtonPercentage;
                 // The undo button sits under the settings button and is two thirds of its height.
-                lastUndoRect.height = ((num * settingsButtonPercentage) * 2f) / 3f;
+                lastUndoRect.height = ((shortest * settingsButtonPercentage) * 2f) / 3f;
                 if (GUI.Button(lastUndoRect, "Undo", buttonStyle))
                 {
                     undo();
@@ -281,80 +281,80 @@ public class draw1 : MonoBehaviour
         }
         // Every menu button is drawn inside this group, so moving sideMenuPos.x slides them all
         // together.
-        GUI.BeginGroup(new Rect(sideMenuPos.x, num * settingsButtonSpacingPercentage, 100000f, 100000f));
-        Vector4 vector = new Vector4();
-        vector.x = num * settingsButtonSpacingPercentage;
-        vector.y = vector.x;
-        vector.z = sideMenuButtonPercentages.x * num;
-        vector.w = sideMenuButtonPercentages.y * num;
-        int num3 = 0;
-        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), "Back", buttonStyle))
+        GUI.BeginGroup(new Rect(sideMenuPos.x, shortest * settingsButtonSpacingPercentage, 100000f, 100000f));
+        Vector4 buttonLayout = new Vector4();
+        buttonLayout.x = shortest * settingsButtonSpacingPercentage;
+        buttonLayout.y = buttonLayout.x;
+        buttonLayout.z = sideMenuButtonPercentages.x * shortest;
+        buttonLayout.w = sideMenuButtonPercentages.y * shortest;
+        int buttonY = 0;
+        if (GUI.Button(new Rect(buttonLayout.x, buttonY, buttonLayout.z, buttonLayout.w), "Back", buttonStyle))
         {
             sideMenuOpen = !sideMenuOpen;
         }
         // Each button sits one button height plus one spacing below the last.
-        num3 = (int) (num3 + (vector.y + vector.w));
-        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), "Clear", buttonStyle))
+        buttonY = (int) (buttonY + (buttonLayout.y + buttonLayout.w));
+        if (GUI.Button(new Rect(buttonLayout.x, buttonY, buttonLayout.z, buttonLayout.w), "Clear", buttonStyle))
         {
             destroyAll();
         }
-        num3 = (int) (num3 + (vector.y + vector.w));
-        string text = "x";
+        buttonY = (int) (buttonY + (buttonLayout.y + buttonLayout.w));
+        string xLabel = "x";
         // The x button flips axis.y, a reflection across the x axis.
         if (axis.y == -1)
         {
-            text = "x Sym";
+            xLabel = "x Sym";
         }
-        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), text, buttonStyle))
+        if (GUI.Button(new Rect(buttonLayout.x, buttonY, buttonLayout.z, buttonLayout.w), xLabel, buttonStyle))
         {
             axis.y = -axis.y;
             updateDiagGraphLines();
         }
-        num3 = (int) (num3 + (vector.y + vector.w));
-        string str4 = "y";
+        buttonY = (int) (buttonY + (buttonLayout.y + buttonLayout.w));
+        string yLabel = "y";
         if (axis.x == -1)
         {
-            str4 = "y Sym";
+            yLabel = "y Sym";
         }
-        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), str4, buttonStyle))
+        if (GUI.Button(new Rect(buttonLayout.x, buttonY, buttonLayout.z, buttonLayout.w), yLabel, buttonStyle))
         {
             axis.x = -axis.x;
             updateDiagGraphLines();
         }
-        num3 = (int) (num3 + (vector.y + vector.w));
-        string str5 = "x=x";
+        buttonY = (int) (buttonY + (buttonLayout.y + buttonLayout.w));
+        string swapLabel = "x=x";
         if (switchTheTwo)
         {
-            str5 = "x=y";
+            swapLabel = "x=y";
         }
-        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), str5, buttonStyle))
+        if (GUI.Button(new Rect(buttonLayout.x, buttonY, buttonLayout.z, buttonLayout.w), swapLabel, buttonStyle))
         {
             switchTheTwo = !switchTheTwo;
             updateDiagGraphLines();
         }
-        num3 = (int) (num3 + (vector.y + vector.w));
-        string str6 = "Enable\nGraph Lines";
+        buttonY = (int) (buttonY + (buttonLayout.y + buttonLayout.w));
+        string graphLinesLabel = "Enable\nGraph Lines";
         if (axiis[0].activeInHierarchy)
         {
-            str6 = "Disable\nGraph Lines";
+            graphLinesLabel = "Disable\nGraph Lines";
         }
-        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), str6, buttonStyle))
+        if (GUI.Button(new Rect(buttonLayout.x, buttonY, buttonLayout.z, buttonLayout.w), graphLinesLabel, buttonStyle))
         {
             axiis[0].SetActive(!axiis[0].activeInHierarchy);
             axiis[1].SetActive(!axiis[1].activeInHierarchy);
             updateDiagGraphLines();
         }
-        num3 = (int) (num3 + (vector.y + vector.w));
-        if (GUI.Button(new Rect(vector.x, num3, vector.z, vector.w), "Menu", buttonStyle))
+        buttonY = (int) (buttonY + (buttonLayout.y + buttonLayout.w));
+        if (GUI.Button(new Rect(buttonLayout.x, buttonY, buttonLayout.z, buttonLayout.w), "Menu", buttonStyle))
         {
             Application.LoadLevel("Menu");
         }
-        num3 = (int) (num3 + (vector.y + vector.w));
+        buttonY = (int) (buttonY + (buttonLayout.y + buttonLayout.w));
         // While open, the no-draw area is the menu column down to below the last button.
         if (sideMenuOpen)
         {
-            sideButtonLimits.x = sideMenuPos.x + vector.x + vector.z;
-            sideButtonLimits.y = num3;
+            sideButtonLimits.x = sideMenuPos.x + buttonLayout.x + buttonLayout.z;
+            sideButtonLimits.y = buttonY;
         }
         GUI.EndGroup();
     }

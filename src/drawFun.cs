@@ -33,11 +33,11 @@ public class drawFun : MonoBehaviour
         // The first six points stay at the origin; the rest sample x in steps of 1/numLines.
         // Example: numLines 4 gives x 0, 0.25, 0.5, 0.75.
         Vector3[] points = new Vector3[numLines + 6];
-        Vector3 vector = Vector3.zero;
+        Vector3 point = Vector3.zero;
         for (int i = 6; i < points.Length; i++)
         {
-            vector.Set((1f * (i - 6)) / numLines, theFunction((1f * (i - 6)) / numLines, thePower), 0f);
-            points[i] = vector;
+            point.Set((1f * (i - 6)) / numLines, theFunction((1f * (i - 6)) / numLines, thePower), 0f);
+            points[i] = point;
         }
         lineRend.positionCount = points.Length;
         lineRend.SetPositions(points);

@@ -40,15 +40,15 @@ public class imageEdit : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        int num = Screen.width;
-        if (Screen.height < num)
+        int shortest = Screen.width;
+        if (Screen.height < shortest)
         {
-            num = Screen.height;
+            shortest = Screen.height;
         }
         // Example: rate 0.5 on a 1920x1080 screen gives a 540 pixel square.
-        float num2 = rate * num;
+        float size = rate * shortest;
         GUI.backgroundColor = bgColor;
-        GUI.Label(new Rect((Screen.width / 2) - (num2 / 2f), (Screen.height / 2) - (num2 / 2f), num2, num2), texture);
+        GUI.Label(new Rect((Screen.width / 2) - (size / 2f), (Screen.height / 2) - (size / 2f), size, size), texture);
     }
 
     public virtual void Main()

@@ -94,32 +94,32 @@ public class menuScript : MonoBehaviour {
 		GUI.backgroundColor = backgroundColor;
 		buttonStyle.normal.textColor = Color.white;
 
-		int drawbuttonHeight = (int)(drawButtonPercentages.x * shortest);
+		int drawButtonWidth = (int)(drawButtonPercentages.x * shortest);
 		Rect drawRect = new Rect();
 		drawRect.width = drawButtonPercentages.x * shortest * getFadeToOne();
 		drawRect.height = drawButtonPercentages.y * shortest * getFadeToOne();
 		// The buttons grow from a fixed centre: subtracting half the current size keeps each one
 		// centred while getFadeToOne scales it up.
-		drawRect.x = spacing - drawRect.width / 2 + drawbuttonHeight / 2;
+		drawRect.x = spacing - drawRect.width / 2 + drawButtonWidth / 2;
 		drawRect.y = spacing - drawRect.height / 2 + drawButtonPercentages.y * shortest / 2;
 		if (GUI.Button(drawRect, "Draw", buttonStyle)) {
 			Application.LoadLevel("draw");
 		}
 
-		drawRect.x = Screen.width - drawRect.width / 2 - spacing - drawbuttonHeight / 2;
+		drawRect.x = Screen.width - drawRect.width / 2 - spacing - drawButtonWidth / 2;
 		if (GUI.Button(drawRect, "Tutorial", buttonStyle)) {
 			// When the tutorial pref is 0, the draw scene is requested first.
 			if (PlayerPrefs.GetInt("tutorial") == 0) { Application.LoadLevel("draw"); }
 			Application.LoadLevel("tutorial");
 		}
 
-		drawRect.x = spacing + drawbuttonHeight / 2 - drawRect.width / 2;
+		drawRect.x = spacing + drawButtonWidth / 2 - drawRect.width / 2;
 		drawRect.y = Screen.height - drawRect.height / 2 - spacing - drawButtonPercentages.y * shortest / 2;
 		if (GUI.Button(drawRect, "Credits", buttonStyle)) {
 			Application.LoadLevel("Credits");
 		}
 
-		drawRect.x = Screen.width - drawRect.width / 2 - spacing - drawbuttonHeight / 2;
+		drawRect.x = Screen.width - drawRect.width / 2 - spacing - drawButtonWidth / 2;
 		if (GUI.Button(drawRect, "Close", buttonStyle)) {
 			Application.Quit();
 		}

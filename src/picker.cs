@@ -283,10 +283,10 @@ public class picker : MonoBehaviour {
 		void switchPoints(int num1, int num2){
 		
 			
-			Vector3 tempTransform = allPoints.transform.GetChild(num1).transform.position;
+			Vector3 tempPosition = allPoints.transform.GetChild(num1).transform.position;
 			
 			allPoints.transform.GetChild(num1).transform.position = allPoints.transform.GetChild(num2).transform.position;
-			allPoints.transform.GetChild(num2).transform.position = tempTransform;
+			allPoints.transform.GetChild(num2).transform.position = tempPosition;
 		}
 		
 		

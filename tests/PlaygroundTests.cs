@@ -103,7 +103,7 @@ public class PlaygroundTests
         Play.Run(host, "frames 30");
         Assert.True(Near(Color.Lerp(box.colorList[0], box.colorList[1], 0.5f), box.myRend.material.color, 0.02f));
         Play.Run(host, "frames 30");
-        Assert.True(Near(Color.Lerp(back.colorList[0], back.colorList[1], 0.5f), back.myRend.backgroundColor, 0.02f));
+        Assert.True(Near(Color.Lerp(back.colorList[0], back.colorList[1], 0.5f), back.myCamera.backgroundColor, 0.02f));
     }
 
     [Fact]
