@@ -107,9 +107,9 @@ public class controller : MonoBehaviour {
 		myCamera = transform.GetComponent<Camera>();
 			
 		if (myCamera.aspect >= 1)
-			myCamera.fieldOfView = Mathf.Atan(((boardSize+1)/2.0f + cameraSpacing)/(cameraDistance)) *57.29578f* 2;
+			myCamera.fieldOfView = Mathf.Atan(((boardSize+1)/2.0f + cameraSpacing)/(cameraDistance)) * Mathf.Rad2Deg * 2;
 		else
-			myCamera.fieldOfView = Mathf.Atan(((boardSize+1)/2.0f + cameraSpacing)/((myCamera.aspect))/(cameraDistance)) *57.29578f* 2;
+			myCamera.fieldOfView = Mathf.Atan(((boardSize+1)/2.0f + cameraSpacing)/((myCamera.aspect))/(cameraDistance)) * Mathf.Rad2Deg * 2;
 			
 		lastCameraRect = myCamera.pixelRect;
 	}

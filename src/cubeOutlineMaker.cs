@@ -7,7 +7,7 @@ public class cubeOutlineMaker : MonoBehaviour {
 	public float thickness;
 
 	public void Start() {
-		Vector3 temp = new Vector3(0,0,0);
+		Vector3 temp = Vector3.zero;
 		temp[0] = 7;
 		print(temp);
 		GameObject toMake = null;
@@ -16,7 +16,7 @@ public class cubeOutlineMaker : MonoBehaviour {
 			for(int j = 0; j < 4; j++){
 				toMake = Instantiate(cubePillar, Vector3.zero, Quaternion.identity);
 				toMake.transform.parent = transform;
-				temp = new Vector3(0,0,0);
+				temp = Vector3.zero;
 				// j/2 is 0 for j 0-1 and 1 for j 2-3, mapped to -0.5 or +0.5; with the next line
 				// the four pillars go round the cube's four edges parallel to axis i.
 				temp[(i+1)%3] = .5f * (j / 2 * 2 - 1);

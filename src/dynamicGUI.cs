@@ -98,9 +98,9 @@ public class dynamicGUI : MonoBehaviour
             myStyle.normal.background = (Texture2D)image;
         }
         // Opaque black becomes white; any other colour keeps its tint.
-        if (color == new Color(0f, 0f, 0f))
+        if (color == Color.black)
         {
-            color = new Color(1f, 1f, 1f, 1f);
+            color = Color.white;
         }
     }
 

@@ -26,7 +26,7 @@ public class funnerMenu : MonoBehaviour
     public virtual void Start()
     {
         timer = 0f;
-        tempVec3 = new Vector3(0f, 0f, 0f);
+        tempVec3 = Vector3.zero;
     }
 
     public virtual void Update()

@@ -37,7 +37,7 @@ public class spinCube : MonoBehaviour {
         rotVel = Vector4.zero;
         scaleVel = 0;
 
-        rotationDir = new Vector3(0, 0, 0);
+        rotationDir = Vector3.zero;
 
         // Picks one axis and a sign of ±90 degrees. Over smoothTime seconds the cube turns a
         // quarter turn, and stop() then snaps rotation to identity.

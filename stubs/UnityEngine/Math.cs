@@ -186,6 +186,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = (float)(180 / Math.PI);
         public static float Abs(float f) => Math.Abs(f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int Abs(int i) => Math.Abs(i);
