@@ -86,8 +86,8 @@ public class draw : MonoBehaviour
         this.lineNumbers = new UnityScript.Lang.Array();
         this.theCamera = Camera.main;
         // A stored "tutorial" value of 0 means the tutorial has never been finished, and that
-        // value also becomes the starting stage. Line 107 then writes message.Length, so the
-        // tutorial only runs on a launch where nothing was stored yet.
+        // value also becomes the starting stage. The SetInt below then writes message.Length, so
+        // the tutorial only runs on a launch where nothing was stored yet.
         this.tutorial = PlayerPrefs.GetInt("tutorial") == 0;
         this.tutorialStage = PlayerPrefs.GetInt("tutorial");
         if (tutorial)
@@ -155,8 +155,8 @@ public class draw : MonoBehaviour
                 // later points only move its end.
                 if ((!this.drawStraight || this.firstDraw))
                 {
-                    this.lineA.GetComponent<lineScript>().setNext(this.tempVec, (((int) (this.linesMoniter.y))));
-                    this.lineB.GetComponent<lineScript>().setNext(this.switchIt(this.tempVec), (((int) (this.linesMoniter.y))));
+                    this.lineA.GetComponent<lineScript>().setNext(this.tempVec, (int) this.linesMoniter.y);
+                    this.lineB.GetComponent<lineScript>().setNext(this.switchIt(this.tempVec), (int) this.linesMoniter.y);
                 }
                 else
                 {
@@ -312,10 +312,10 @@ public class draw : MonoBehaviour
         if ((this.snapps[1] != null))
             this.snapps[1].GetComponent<snap>().allowSnap = false;
         this.snapps[0] = UnityEngine.Object.Instantiate(this.snapper, this.theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.cameraDistance)), Quaternion.identity);
-        this.snapps[0].transform.name = ((0) + "snapper");
+        this.snapps[0].transform.name = 0 + "snapper";
         this.snapps[0].transform.parent = this.snapperHolder.transform;
         this.snapps[1] = UnityEngine.Object.Instantiate(this.snapper, this.switchIt(this.theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, this.cameraDistance))), Quaternion.identity);
-        this.snapps[1].transform.name = ((1) + "snapper");
+        this.snapps[1].transform.name = 1 + "snapper";
         this.snapps[1].transform.parent = this.snapperHolder.transform;
     }
 
@@ -359,7 +359,7 @@ public class draw : MonoBehaviour
                 if ((this.lineNumbers.length > 0))
                 {
                     peekNum2 = RuntimeServices.UnboxInt32(this.lineNumbers.Pop());
-                    print(((((("n = " + n) + ", peekNum = ") + peekNum) + ", peekNum2 = ") + peekNum2));
+                    print("n = " + n + ", peekNum = " + peekNum + ", peekNum2 = " + peekNum2);
                     this.lineNumbers.Add(peekNum2);
                 }
                 else
@@ -382,9 +382,9 @@ public class draw : MonoBehaviour
                 // Each line piece is found by its name, the base line's name followed by the
                 // counter. Find returns null when the name is absent, so the counter range must
                 // match pieces that exist.
-                tempGO = GameObject.Find((RuntimeServices.op_Addition(this.lineA.transform.name, i)));
+                tempGO = GameObject.Find(this.lineA.transform.name + i);
                 UnityEngine.Object.Destroy(this.tempGO.gameObject);
-                tempGO = GameObject.Find((RuntimeServices.op_Addition(this.lineB.transform.name, i)));
+                tempGO = GameObject.Find(this.lineB.transform.name + i);
                 UnityEngine.Object.Destroy(this.tempGO.gameObject);
             }
 
@@ -393,20 +393,20 @@ public class draw : MonoBehaviour
             // snappers created in the meantime are removed too.
             if (n == (peekNum + 1))
             {
-                UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((0 + "snapper"), this.lineA.transform.name)) + n))));
-                UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((1 + "snapper"), this.lineB.transform.name)) + n))));
+                UnityEngine.Object.Destroy(GameObject.Find(0 + "snapper" + this.lineA.transform.name + n));
+                UnityEngine.Object.Destroy(GameObject.Find(1 + "snapper" + this.lineB.transform.name + n));
                 yield return new WaitForSeconds((Time.deltaTime * 2));
-                UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((0 + "snapper"), this.lineA.transform.name)) + n))));
-                UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((1 + "snapper"), this.lineB.transform.name)) + n))));
+                UnityEngine.Object.Destroy(GameObject.Find(0 + "snapper" + this.lineA.transform.name + n));
+                UnityEngine.Object.Destroy(GameObject.Find(1 + "snapper" + this.lineB.transform.name + n));
             }
             else
             {
                 // A free-form stroke has snappers at both its first piece (peekNum+1) and its last
                 // piece (n).
-                UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((0 + "snapper"), this.lineA.transform.name)) + (peekNum + 1)))));
-                UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((1 + "snapper"), this.lineB.transform.name)) + (peekNum + 1)))));
-                UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((0 + "snapper"), this.lineA.transform.name)) + n))));
-                UnityEngine.Object.Destroy(GameObject.Find((((RuntimeServices.op_Addition((1 + "snapper"), this.lineB.transform.name)) + n))));
+                UnityEngine.Object.Destroy(GameObject.Find(0 + "snapper" + this.lineA.transform.name + (peekNum + 1)));
+                UnityEngine.Object.Destroy(GameObject.Find(1 + "snapper" + this.lineB.transform.name + (peekNum + 1)));
+                UnityEngine.Object.Destroy(GameObject.Find(0 + "snapper" + this.lineA.transform.name + n));
+                UnityEngine.Object.Destroy(GameObject.Find(1 + "snapper" + this.lineB.transform.name + n));
             }
 
             print("setting lineMoniters to " + peekNum2 + " and " + peekNum);
@@ -414,8 +414,8 @@ public class draw : MonoBehaviour
             // and both line scripts continue numbering from the newest remaining boundary.
             this.linesMoniter.x = peekNum2;
             this.linesMoniter.y = peekNum;
-            this.lineA.GetComponent<lineScript>().setNumber((((int) (this.linesMoniter.y))));
-            this.lineB.GetComponent<lineScript>().setNumber((((int) (this.linesMoniter.y))));
+            this.lineA.GetComponent<lineScript>().setNumber((int) this.linesMoniter.y);
+            this.lineB.GetComponent<lineScript>().setNumber((int) this.linesMoniter.y);
             this.deleteDuplicateLineNumbers();
         }
     }
@@ -567,8 +567,8 @@ public class draw : MonoBehaviour
             if ((shortest != this.lastShortest))
                 this.StartCoroutine(this.updateGui2(true));
             this.lastShortest = shortest;
-            buttonStyle.fontSize = ((((int) ((shortest * this.fontRatio)))));
-            this.buttonHeight = ((((int) ((shortest * this.settingsButtonPercentage)))));
+            buttonStyle.fontSize = (int) (shortest * this.fontRatio);
+            this.buttonHeight = (int) (shortest * this.settingsButtonPercentage);
             GUI.backgroundColor = this.buttonBackgroundColor;
             if (GUI.Button(new Rect(0, 0, (Screen.width / 4), this.buttonHeight), "Main Menu", this.buttonStyle))
             {
@@ -618,9 +618,9 @@ public class draw : MonoBehaviour
                 GUI.backgroundColor = this.backGroundColor;
                 GUI.Label(new Rect(0, (Screen.height - this.tempTutorialPercents.y), Screen.width, this.tempTutorialPercents.y), "", this.tutorialButtonStyleBackGround);
                 GUI.backgroundColor = Color.white;
-                this.tutorialButtonStyle1.fontSize = ((((int) ((shortest * this.tutorialFontScale)))));
-                this.tutorialButtonStyle2.fontSize = ((((int) ((shortest * this.tutorialFontScale)))));
-                this.tutorialButtonStyle3.fontSize = ((((int) ((shortest * this.tutorialFontScale)))));
+                this.tutorialButtonStyle1.fontSize = (int) (shortest * this.tutorialFontScale);
+                this.tutorialButtonStyle2.fontSize = (int) (shortest * this.tutorialFontScale);
+                this.tutorialButtonStyle3.fontSize = (int) (shortest * this.tutorialFontScale);
                 if ((this.advancedMode == true))
                     this.tutorialSubString = transform.GetComponent<textStutter>().gettextSubString(this.message[this.tutorialStage]);
                 else
@@ -645,12 +645,12 @@ public class draw : MonoBehaviour
                     holderText = "Finish";
                 if (GUI.Button(new Rect(((Screen.width - this.tempTutorialPercents.x) - (this.tempTutorialPercents.x / 4)), ((Screen.height - this.tempTutorialPercents.y) - (this.tempTutorialPercents.y / 4)), (this.tempTutorialPercents.x + (this.tempTutorialPercents.x / 2)), (this.tempTutorialPercents.y + (this.tempTutorialPercents.y / 2))), holderText, this.tutorialButtonStyle3))
                     this.advanceTutorial();
-                int lightsXSpacingHolder = ((((int) ((this.lightsXSpacing * shortest)))));
-                int lightsXPaddingHolder = ((((int) ((this.lightsXPadding * shortest)))));
+                int lightsXSpacingHolder = (int) (this.lightsXSpacing * shortest);
+                int lightsXPaddingHolder = (int) (this.lightsXPadding * shortest);
                 // The lights share the screen width minus the padding and the gaps. Example: width
                 // 1000, padding 50 and spacing 10 with 5 lights gives (1000 - 100 - 40) / 5 = 172
                 // per light.
-                int lightsBoxWidth = (((((Screen.width - (lightsXPaddingHolder * 2)) - (lightsXSpacingHolder * (this.visited.Length - 1)))) / this.visited.Length));
+                int lightsBoxWidth = (Screen.width - (lightsXPaddingHolder * 2) - (lightsXSpacingHolder * (this.visited.Length - 1))) / this.visited.Length;
                 for (int i = 0; (i < this.visited.Length); i++)
                 {
                     if ((i == this.tutorialStage))
@@ -669,7 +669,7 @@ public class draw : MonoBehaviour
 
     public virtual void alreadyVisited()
     {
-        if (((((this.tutorialStage < this.visited.Length)) && this.visited[this.tutorialStage])))
+        if ((this.tutorialStage < this.visited.Length) && this.visited[this.tutorialStage])
             if ((this.advancedMode == true))
                 transform.GetComponent<textStutter>().deactivate(this.message[this.tutorialStage]);
             else

@@ -1,5 +1,5 @@
-// Small working replacement for Boo.Lang.Runtime, which no registry serves: the two runtime
-// helpers that the scripts call.
+// Small working replacement for Boo.Lang.Runtime, which no registry serves: the runtime
+// helper that the scripts call.
 using System;
 
 namespace Boo.Lang.Runtime
@@ -8,7 +8,5 @@ namespace Boo.Lang.Runtime
     {
         // Converts a boxed number of any type, as the stack of stroke ends holds floats.
         public static int UnboxInt32(object value) => Convert.ToInt32(value);
-
-        public static string op_Addition(string lhs, object rhs) => lhs + rhs;
     }
 }
