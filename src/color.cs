@@ -11,6 +11,4 @@ public class color : MonoBehaviour {
 	}
 	public virtual void Update () {
 	}
-	public virtual void Main () {
-	}
 }

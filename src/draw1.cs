@@ -56,9 +56,6 @@ public class draw1 : MonoBehaviour
     public Rect lastUndoRect;
     private GameObject tempGO;
     private bool iJustUndid;
-    public draw1()
-    {
-    }
     public virtual void Start()
     {
         lineNumbers = new UnityScript.Lang.Array();
@@ -378,9 +375,5 @@ public class draw1 : MonoBehaviour
                 axiis[3].SetActive(true);
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -14,9 +14,6 @@ public class drawFun : MonoBehaviour
     public int numLines;
     public float thePower;
     private GameObject tempGO;
-    public drawFun()
-    {
-    }
     public virtual void Start()
     {
         tempGO = UnityEngine.Object.Instantiate(lineObj, Vector3.zero, Quaternion.identity);
@@ -41,9 +38,5 @@ public class drawFun : MonoBehaviour
         }
         lineRend.positionCount = points.Length;
         lineRend.SetPositions(points);
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -32,9 +32,6 @@ public class dynamicGUI : MonoBehaviour
     private bool mouseClickedInsideOfButton;
     private bool displaySecondaryOn;
     private float smallest;
-    public dynamicGUI()
-    {
-    }
     public virtual void Start()
     {
         getGUI = false;
@@ -232,9 +229,5 @@ public class dynamicGUI : MonoBehaviour
     public virtual float getYNormal(float tempF)
     {
         return -tempF + Screen.height;
-    }
-
-    public virtual void Main()
-    {
     }
 }

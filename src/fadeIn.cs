@@ -31,9 +31,6 @@ public class fadeIn : MonoBehaviour
     private Renderer[] rends;
     public float oneRatio;
     public float functionResult;
-    public fadeIn()
-    {
-    }
     public virtual void Start()
     {
         timer = 0f;
@@ -127,9 +124,5 @@ public class fadeIn : MonoBehaviour
                 toFadeIn.GetComponent<fadeIn>().active = true;
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

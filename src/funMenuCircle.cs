@@ -17,9 +17,6 @@ public class funMenuCircle : MonoBehaviour
     private int dir;
     private float tempFL;
     private Vector3 tempVec3;
-    public funMenuCircle()
-    {
-    }
     public virtual void Start()
     {
         myRend = transform.GetComponent<Renderer>();
@@ -55,9 +52,5 @@ public class funMenuCircle : MonoBehaviour
             GameObject.Find("Main Camera").GetComponent<funnerMenu>().numCircles -= 1;
             MonoBehaviour.Destroy(gameObject);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -20,9 +20,6 @@ public class funnerMenu : MonoBehaviour
     private GameObject tempGO;
     private Vector3 tempVec3;
     private float timer;
-    public funnerMenu()
-    {
-    }
     public virtual void Start()
     {
         timer = 0f;
@@ -66,9 +63,5 @@ public class funnerMenu : MonoBehaviour
         tempGO.transform.localScale = localScale;
         tempGO.GetComponent<Renderer>().material.color = colors[UnityEngine.Random.Range(0, colors.Length)].color;
         numCircles += 1;
-    }
-
-    public virtual void Main()
-    {
     }
 }

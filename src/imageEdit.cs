@@ -14,9 +14,6 @@ public class imageEdit : MonoBehaviour
     public float rate;
     public Color clearColor;
     public Color bgColor;
-    public imageEdit()
-    {
-    }
     public virtual void Start()
     {
         Color[] colors = texture.GetPixels();
@@ -49,9 +46,5 @@ public class imageEdit : MonoBehaviour
         float size = rate * shortest;
         GUI.backgroundColor = bgColor;
         GUI.Label(new Rect((Screen.width / 2) - (size / 2f), (Screen.height / 2) - (size / 2f), size, size), texture);
-    }
-
-    public virtual void Main()
-    {
     }
 }

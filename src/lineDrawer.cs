@@ -25,6 +25,4 @@ public class lineDrawer : MonoBehaviour {
 			i = (i + 1);
 		}
 	}
-	public virtual void Main () {
-	}
 }

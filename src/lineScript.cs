@@ -21,9 +21,6 @@ public class lineScript : MonoBehaviour
     private GameObject tempGO;
     private Color lastColor;
     private bool colorOverride;
-    public lineScript()
-    {
-    }
     public virtual void Start()
     {
         lastLine = 0;
@@ -117,9 +114,5 @@ public class lineScript : MonoBehaviour
     {
         lastColor = _color;
         colorOverride = true;
-    }
-
-    public virtual void Main()
-    {
     }
 }
